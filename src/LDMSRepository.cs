@@ -4,6 +4,7 @@ using System.Linq;
 using BraroRa.LDMS.Data;
 using System.Data;
 using System.Linq.Expressions;
+using Microsoft.EntityFrameworkCore;
 
 
 namespace BraroRa.LDMS.Data

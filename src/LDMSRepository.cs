@@ -403,9 +403,9 @@ namespace BraroRa.LDMS.Data
         {
             using (var db = new LDMSEntities())
             {
-                int value = 0;
                 IQueryable<Case> query = db.Cases.AsQueryable();
                 parameters.ForEach(p => {
+                    int value = 0;
                     switch (p.Key.ToLower())
                     {
                         case "title":

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace BraroRa.LDMS.Data.Tests
+{
+    [Collection("Database")]
+    public class SearchTests
+    {
+        readonly LDMSRepository repository = new LDMSRepository();
+        readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        static List<KeyValuePair<string, string>> Criteria(params string[] keysAndValues) =>
+            Enumerable.Range(0, keysAndValues.Length / 2).Select(i => new KeyValuePair<string, string>(keysAndValues[2 * i], keysAndValues[2 * i + 1])).ToList();
+
+        [Fact]
+        public void SearchUser_ByUserName_DisplayNameAndActive()
+        {
+            var active = new Login { UserName = "a" + tag, DisplayName = "Clerk " + tag, IsActive = true };
+            var inactive = new Login { UserName = "i" + tag, DisplayName = "Clerk " + tag, IsActive = false };
+            repository.AddUser(active);
+            repository.AddUser(inactive);
+
+            Assert.Equal(active.LoginID, Assert.Single(repository.SearchUser(Criteria(Constants.USERNAME, "a" + tag))).LoginID);
+            Assert.Equal(2, repository.SearchUser(Criteria(Constants.DISPLAYNAME, "Clerk " + tag)).Count);
+            Assert.Equal(inactive.LoginID, Assert.Single(repository.SearchUser(Criteria(Constants.DISPLAYNAME, "Clerk " + tag, Constants.ACTIVE, "false"))).LoginID);
+        }
+
+        [Fact]
+        public void SearchContact_ByNameTextAndCity()
+        {
+            var john = RepositoryTests.NewContact(repository, "John" + tag, "Doe", city: tag);
+            var smith = RepositoryTests.NewContact(repository, "Mary", "Smith" + tag, city: tag);
+            RepositoryTests.NewContact(repository, "Mary", "Jones" + tag, city: tag);
+            RepositoryTests.NewContact(repository, "John" + tag, "Doe", city: "Elsewhere");
+
+            var found = repository.SearchContact(Criteria(Constants.NAME, $"John{tag} Smith{tag}", Constants.CITY, tag));
+            Assert.Equal(new[] { john.ContactID, smith.ContactID }, found.Select(c => c.ContactID).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void SearchCourt_ByStateAndCity_IgnoringUnknownKeys()
+        {
+            var match = RepositoryTests.NewCourt(repository, true, tag, 5);
+            RepositoryTests.NewCourt(repository, true, tag, 6);
+            RepositoryTests.NewCourt(repository, true, "Other", 5);
+
+            Assert.Equal(match.CourtID, Assert.Single(repository.SearchCourt(Criteria(Constants.STATE, "5", Constants.CITY, tag))).CourtID);
+            Assert.Equal(2, repository.SearchCourt(Criteria(Constants.CITY, tag, "unknown", "x")).Count);
+        }
+
+        [Fact]
+        public void SearchReference_ByTagAndRefDate()
+        {
+            var first = new ReferenceBook { Notes = "Bail", Tags = "bail" + tag, RefDate = new DateTime(2024, 1, 15) };
+            var second = new ReferenceBook { Notes = "Rent", Tags = "rent" + tag, RefDate = new DateTime(2024, 2, 20) };
+            repository.AddReference(first);
+            repository.AddReference(second);
+
+            Assert.Equal(first.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, $"bail{tag} appeal"))).RefID);
+            Assert.Equal(second.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, $"bail{tag} rent{tag}", Constants.REFDATE, "2024-02-20"))).RefID);
+        }
+
+        [Fact]
+        public void SearchCase_ByCourtAndParty_UsesEachCriterionsOwnValue()
+        {
+            var court = RepositoryTests.NewCourt(repository, true);
+            var smith = RepositoryTests.NewContact(repository, "Smith", tag);
+            var jones = RepositoryTests.NewContact(repository, "Jones", tag);
+            repository.AddCase(new Case { CaseTitle = "Smith v Jones", CourtID = court.CourtID, PartyID = smith.ContactID });
+            var wanted = new Case { CaseTitle = "Jones v Patel", CourtID = court.CourtID, PartyID = jones.ContactID };
+            repository.AddCase(wanted);
+
+            var found = repository.SearchCase(Criteria(Constants.COURT, court.CourtID.ToString(), Constants.PARTY, jones.ContactID.ToString()));
+            Assert.Equal("Jones v Patel", Assert.Single(found).CaseTitle);
+        }
+
+        [Fact]
+        public void SearchHearing_ByCasePartyDatesAndOppositionParty()
+        {
+            var ravi = RepositoryTests.NewContact(repository, "Ravi" + tag, "Kumar");
+            var sunil = RepositoryTests.NewContact(repository, "Sunil" + tag, "Das");
+            var other = RepositoryTests.NewContact(repository, "Other" + tag, "Party");
+            var courtCase = new Case { CaseTitle = "Kumar v Das", PartyID = ravi.ContactID };
+            var otherCase = new Case { CaseTitle = "Party v Das", PartyID = other.ContactID };
+            repository.AddCase(courtCase);
+            repository.AddCase(otherCase);
+            var first = new CaseHearing { CaseID = courtCase.CaseID, HearingDate = new DateTime(2026, 1, 5), NextHearingDate = new DateTime(2026, 2, 9), OppositionPartyID = sunil.ContactID };
+            var second = new CaseHearing { CaseID = courtCase.CaseID, HearingDate = new DateTime(2026, 2, 9), NextHearingDate = new DateTime(2026, 3, 16) };
+            var third = new CaseHearing { CaseID = otherCase.CaseID, HearingDate = new DateTime(2026, 1, 5), OppositionPartyID = sunil.ContactID };
+            repository.AddCaseHearing(first);
+            repository.AddCaseHearing(second);
+            repository.AddCaseHearing(third);
+
+            Func<List<KeyValuePair<string, string>>, IEnumerable<int>> ids = criteria => repository.SearchHearing(criteria).Select(h => h.CaseHearingID).OrderBy(id => id);
+            Assert.Equal(new[] { first.CaseHearingID, second.CaseHearingID }, ids(Criteria(Constants.CASE, courtCase.CaseID.ToString())));
+            Assert.Equal(new[] { first.CaseHearingID, second.CaseHearingID }, ids(Criteria(Constants.PARTY, $"Ravi{tag} Kumar")));
+            Assert.Equal(new[] { first.CaseHearingID }, ids(Criteria(Constants.PARTY, $"Ravi{tag}", Constants.HEARINGDATE, "2026-01-05")));
+            Assert.Equal(new[] { second.CaseHearingID }, ids(Criteria(Constants.CASE, courtCase.CaseID.ToString(), Constants.NEXTHEARING, "2026-03-16")));
+            Assert.Equal(new[] { first.CaseHearingID, third.CaseHearingID }, ids(Criteria(Constants.OPPPARTY, $"Sunil{tag}")));
+        }
+    }
+}

@@ -43,24 +43,7 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void AddCourt_SavesTheCourt()
-        {
-            var court = NewCourt(repository, true);
-            var saved = repository.GetAllCourts(0).Single(c => c.CourtID == court.CourtID);
-            Assert.Equal(court.CourtName, saved.CourtName);
-            Assert.Equal(court.CreatedDate, saved.CreatedDate, TimeSpan.FromMilliseconds(1));
-        }
-
-        [Fact]
-        public void AddContact_SavesTheContact()
-        {
-            var contact = NewContact(repository, "Asha", Unique("Rao"), 7);
-            var saved = repository.GetContactByType(7).Single(c => c.ContactID == contact.ContactID);
-            Assert.Equal(contact.LastName, saved.LastName);
-        }
-
-        [Fact]
-        public void AddCase_SavesEachRoleInItsOwnColumn_AndGetCaseByCaseIDReturnsIt()
+        public void AddCase_SavesEachRoleInItsOwnColumn_AndGetAllCasesAndGetCaseByCaseIDReturnIt()
         {
             var party = NewContact(repository, "Party", "One");
             var advocate = NewContact(repository, "Advocate", "Two");
@@ -85,6 +68,7 @@ namespace BraroRa.LDMS.Data.Tests
             Assert.Equal(new int?[] { party.ContactID, advocate.ContactID, oppParty.ContactID, oppAdvocate.ContactID, court.CourtID, status.TypeMasterID, login.LoginID },
                 new[] { saved.PartyID, saved.AdvocateID, saved.OppositionPartyID, saved.OppositionAdvocateID, saved.CourtID, saved.StatusID, saved.CreatedBy });
             Assert.Null(repository.GetCaseByCaseID(-1));
+            Assert.Contains(repository.GetAllCases(), c => c.CaseID == courtCase.CaseID);
         }
 
         [Fact]
@@ -99,16 +83,6 @@ namespace BraroRa.LDMS.Data.Tests
             Assert.Equal(hearing.CaseHearingID, saved.CaseHearingID);
             Assert.Equal(new DateTime(2026, 4, 6), saved.NextHearingDate);
             Assert.Null(repository.GetCaseHearByIding(-1));
-        }
-
-        [Fact]
-        public void AddReference_SavesTheReference()
-        {
-            var reference = new ReferenceBook { Notes = "Precedent", Tags = Unique("tag"), RefDate = new DateTime(2025, 5, 1) };
-            Assert.Equal(1, repository.AddReference(reference));
-
-            var saved = repository.SearchReference(new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>(Constants.TAG, reference.Tags) });
-            Assert.Equal(reference.RefID, Assert.Single(saved).RefID);
         }
 
         [Fact]
@@ -134,19 +108,19 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void GetAllCourts_FlagOneListsActiveOnly_ElseAll()
+        public void AddCourt_SavesTheCourt_AndGetAllCourtsListsActiveOnlyForFlagOne()
         {
             var active = NewCourt(repository, true);
             var inactive = NewCourt(repository, false);
+            Assert.Equal(inactive.CreatedDate, repository.GetAllCourts(0).Single(c => c.CourtID == inactive.CourtID).CreatedDate, TimeSpan.FromMilliseconds(1));
 
             var activeOnly = repository.GetAllCourts(1);
             Assert.Contains(activeOnly, c => c.CourtID == active.CourtID);
             Assert.All(activeOnly, c => Assert.True(c.IsActive));
-            Assert.Contains(repository.GetAllCourts(0), c => c.CourtID == inactive.CourtID);
         }
 
         [Fact]
-        public void GetContactByType_ZeroListsAll_ElseThatType()
+        public void AddContact_SavesTheContact_AndGetContactByTypeListsAllForZero_ElseThatType()
         {
             var lawyer = NewContact(repository, "Lawyer", Unique("L"), 2);
             var client = NewContact(repository, "Client", Unique("C"), 3);
@@ -173,14 +147,6 @@ namespace BraroRa.LDMS.Data.Tests
             Assert.Equal(3, repository.GetTypes("").Count(t => t.Code == stage || t.Code == kind));
             Assert.Equal(2, repository.GetTypeMasters(stage).Count);
             Assert.Equal(3, repository.GetTypeMasters(new List<string> { stage, kind }).Count);
-        }
-
-        [Fact]
-        public void GetAllCases_ListsSavedCases()
-        {
-            var courtCase = new Case { CaseTitle = Unique("Listed") };
-            repository.AddCase(courtCase);
-            Assert.Contains(repository.GetAllCases(), c => c.CaseID == courtCase.CaseID);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void SearchReference_ByTagAndRefDate()
+        public void AddReference_SavesIt_AndSearchReferenceFindsByTagAndRefDate()
         {
             var first = new ReferenceBook { Notes = "Bail", Tags = "bail" + tag, RefDate = new DateTime(2024, 1, 15) };
             var second = new ReferenceBook { Notes = "Rent", Tags = "rent" + tag, RefDate = new DateTime(2024, 2, 20) };

@@ -31,6 +31,6 @@ Console.WriteLine($"Hearing of case {courtCase.CaseID}: {hearing.JudgeName}, {he
 Console.WriteLine("SearchCase court and party:");
 foreach (var c in repository.SearchCase(new List<KeyValuePair<string, string>> { new(Constants.COURT, court.CourtID.ToString()), new(Constants.PARTY, party.ContactID.ToString()) }))
     Console.WriteLine($"  {c.CaseID}: {c.CaseTitle}");
-Console.WriteLine("SearchHearing opposition party \"Vikram Shah\":");
-foreach (var h in repository.SearchHearing(new List<KeyValuePair<string, string>> { new(Constants.OPPPARTY, "Vikram Shah"), new(Constants.CASE, courtCase.CaseID.ToString()) }))
+Console.WriteLine("SearchHearing opposition party \"Vikram\":");
+foreach (var h in repository.SearchHearing(new List<KeyValuePair<string, string>> { new(Constants.OPPPARTY, "Vikram"), new(Constants.CASE, courtCase.CaseID.ToString()) }))
     Console.WriteLine($"  hearing {h.CaseHearingID} of case {h.CaseID} on {h.HearingDate:d}");

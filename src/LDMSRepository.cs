@@ -290,13 +290,13 @@ namespace BraroRa.LDMS.Data
                     switch (p.Key.ToLower())
                     {
                         case "name":
-                            query = query.Where(s => p.Value.Contains(s.FirstName) || p.Value.Contains(s.LastName));
+                            query = query.Where(s => s.FirstName.Contains(p.Value) || s.LastName.Contains(p.Value));
                             break;
                         case "contact":
-                            query = query.Where(s => p.Value.Contains(s.PrimaryContact) || p.Value.Contains(s.SecondaryContact));
+                            query = query.Where(s => s.PrimaryContact.Contains(p.Value) || s.SecondaryContact.Contains(p.Value));
                             break;
                         case "address":
-                            query = query.Where(s => p.Value.Contains(s.Address1) || p.Value.Contains(s.Address2));
+                            query = query.Where(s => s.Address1.Contains(p.Value) || s.Address2.Contains(p.Value));
                             break;
                         case "city":
                             query = query.Where(s => p.Value == s.City);
@@ -376,10 +376,10 @@ namespace BraroRa.LDMS.Data
                     switch (lo)
                     {
                         case "case":
-                            query = query.Where(s => p.Value.Contains(s.Notes));
+                            query = query.Where(s => s.Notes.Contains(p.Value));
                             break;
                         case "tag":
-                            query = query.Where(s => p.Value.Contains(s.Tags));
+                            query = query.Where(s => s.Tags.Contains(p.Value));
                             break;
                         case "refdate":
                             DateTime date = Convert.ToDateTime(p.Value);
@@ -409,10 +409,10 @@ namespace BraroRa.LDMS.Data
                     switch (p.Key.ToLower())
                     {
                         case "title":
-                            query = query.Where(s => p.Value.Contains(s.CaseTitle));
+                            query = query.Where(s => s.CaseTitle.Contains(p.Value));
                             break;
                         case "desc":
-                            query = query.Where(s => p.Value.Contains(s.CaseDescription));
+                            query = query.Where(s => s.CaseDescription.Contains(p.Value));
                             break;
                         case "court":
                             value = Convert.ToInt32(p.Value);
@@ -461,7 +461,7 @@ namespace BraroRa.LDMS.Data
                             query = query.Where(s => value == s.CaseID);
                             break;
                         case "party":
-                            query = query.Where(s => p.Value.Contains(s.Case.ContactParty.FirstName) || p.Value.Contains(s.Case.ContactParty.LastName));
+                            query = query.Where(s => s.Case.ContactParty.FirstName.Contains(p.Value) || s.Case.ContactParty.LastName.Contains(p.Value));
                             break;
                         case "hearingdate":
                             DateTime date = Convert.ToDateTime(p.Value);
@@ -472,7 +472,7 @@ namespace BraroRa.LDMS.Data
                             query = query.Where(s => nextDate == s.NextHearingDate);
                             break;
                         case "oppparty":
-                            query = query.Where(s => p.Value.Contains(s.OppositionContact.FirstName) || p.Value.Contains(s.OppositionContact.LastName));
+                            query = query.Where(s => s.OppositionContact.FirstName.Contains(p.Value) || s.OppositionContact.LastName.Contains(p.Value));
                             break;
 
                     }

@@ -28,15 +28,18 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void SearchContact_ByNameTextAndCity()
+        public void SearchContact_ByPartOfNameNumberOrAddress_AndCity()
         {
             var john = RepositoryTests.NewContact(repository, "John" + tag, "Doe", city: tag);
             var smith = RepositoryTests.NewContact(repository, "Mary", "Smith" + tag, city: tag);
-            RepositoryTests.NewContact(repository, "Mary", "Jones" + tag, city: tag);
+            var jones = new Contact { FirstName = "Mary", LastName = "Jones", PrimaryContact = "98220" + tag, Address1 = "12 Baker Street " + tag, ContactTypeId = 1, City = tag, IsActive = true, CreatedDate = DateTime.Now };
+            repository.AddContact(jones);
             RepositoryTests.NewContact(repository, "John" + tag, "Doe", city: "Elsewhere");
 
-            var found = repository.SearchContact(Criteria(Constants.NAME, $"John{tag} Smith{tag}", Constants.CITY, tag));
+            var found = repository.SearchContact(Criteria(Constants.NAME, tag, Constants.CITY, tag));
             Assert.Equal(new[] { john.ContactID, smith.ContactID }, found.Select(c => c.ContactID).OrderBy(id => id));
+            Assert.Equal(jones.ContactID, Assert.Single(repository.SearchContact(Criteria(Constants.CONTACT, tag))).ContactID);
+            Assert.Equal(jones.ContactID, Assert.Single(repository.SearchContact(Criteria(Constants.ADDRESS, "Baker Street " + tag))).ContactID);
         }
 
         [Fact]
@@ -51,29 +54,32 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void AddReference_SavesIt_AndSearchReferenceFindsByTagAndRefDate()
+        public void AddReference_SavesIt_AndSearchReferenceFindsByTagNotesAndRefDate()
         {
-            var first = new ReferenceBook { Notes = "Bail", Tags = "bail" + tag, RefDate = new DateTime(2024, 1, 15) };
-            var second = new ReferenceBook { Notes = "Rent", Tags = "rent" + tag, RefDate = new DateTime(2024, 2, 20) };
+            var first = new ReferenceBook { Notes = "Bail granted " + tag, Tags = "bail, appeal, " + tag, RefDate = new DateTime(2024, 1, 15) };
+            var second = new ReferenceBook { Notes = "Rent arrears " + tag, Tags = "rent, " + tag, RefDate = new DateTime(2024, 2, 20) };
             repository.AddReference(first);
             repository.AddReference(second);
 
-            Assert.Equal(first.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, $"bail{tag} appeal"))).RefID);
-            Assert.Equal(second.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, $"bail{tag} rent{tag}", Constants.REFDATE, "2024-02-20"))).RefID);
+            Assert.Equal(first.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, "appeal, " + tag))).RefID);
+            Assert.Equal(second.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.TAG, tag, Constants.REFDATE, "2024-02-20"))).RefID);
+            Assert.Equal(first.RefID, Assert.Single(repository.SearchReference(Criteria(Constants.CASE, "granted " + tag))).RefID);
         }
 
         [Fact]
-        public void SearchCase_ByCourtAndParty_UsesEachCriterionsOwnValue()
+        public void SearchCase_ByCourtAndParty_UsesEachCriterionsOwnValue_AndByPartOfTitleOrDescription()
         {
             var court = RepositoryTests.NewCourt(repository, true);
             var smith = RepositoryTests.NewContact(repository, "Smith", tag);
             var jones = RepositoryTests.NewContact(repository, "Jones", tag);
-            repository.AddCase(new Case { CaseTitle = "Smith v Jones", CourtID = court.CourtID, PartyID = smith.ContactID });
-            var wanted = new Case { CaseTitle = "Jones v Patel", CourtID = court.CourtID, PartyID = jones.ContactID };
+            repository.AddCase(new Case { CaseTitle = "Smith v Jones " + tag, CourtID = court.CourtID, PartyID = smith.ContactID });
+            var wanted = new Case { CaseTitle = "Jones v Patel " + tag, CaseDescription = "Boundary dispute", CourtID = court.CourtID, PartyID = jones.ContactID };
             repository.AddCase(wanted);
 
             var found = repository.SearchCase(Criteria(Constants.COURT, court.CourtID.ToString(), Constants.PARTY, jones.ContactID.ToString()));
-            Assert.Equal("Jones v Patel", Assert.Single(found).CaseTitle);
+            Assert.Equal(wanted.CaseID, Assert.Single(found).CaseID);
+            Assert.Equal(2, repository.SearchCase(Criteria(Constants.TITLE, tag)).Count);
+            Assert.Equal(wanted.CaseID, Assert.Single(repository.SearchCase(Criteria(Constants.DESC, "dispute", Constants.COURT, court.CourtID.ToString()))).CaseID);
         }
 
         [Fact]
@@ -95,10 +101,10 @@ namespace BraroRa.LDMS.Data.Tests
 
             Func<List<KeyValuePair<string, string>>, IEnumerable<int>> ids = criteria => repository.SearchHearing(criteria).Select(h => h.CaseHearingID).OrderBy(id => id);
             Assert.Equal(new[] { first.CaseHearingID, second.CaseHearingID }, ids(Criteria(Constants.CASE, courtCase.CaseID.ToString())));
-            Assert.Equal(new[] { first.CaseHearingID, second.CaseHearingID }, ids(Criteria(Constants.PARTY, $"Ravi{tag} Kumar")));
+            Assert.Equal(new[] { first.CaseHearingID, second.CaseHearingID }, ids(Criteria(Constants.PARTY, "avi" + tag)));
             Assert.Equal(new[] { first.CaseHearingID }, ids(Criteria(Constants.PARTY, $"Ravi{tag}", Constants.HEARINGDATE, "2026-01-05")));
             Assert.Equal(new[] { second.CaseHearingID }, ids(Criteria(Constants.CASE, courtCase.CaseID.ToString(), Constants.NEXTHEARING, "2026-03-16")));
-            Assert.Equal(new[] { first.CaseHearingID, third.CaseHearingID }, ids(Criteria(Constants.OPPPARTY, $"Sunil{tag}")));
+            Assert.Equal(new[] { first.CaseHearingID, third.CaseHearingID }, ids(Criteria(Constants.OPPPARTY, "unil" + tag)));
         }
     }
 }

@@ -26,7 +26,7 @@ Console.WriteLine($"Login valid: {repository.ValidateLogin(login.UserName, "secr
 Console.WriteLine("Cases:");
 foreach (var c in repository.GetAllCases())
     Console.WriteLine($"  {c.CaseID}: {c.CaseTitle} (court {c.CourtID}, party {c.PartyID})");
-var hearing = repository.GetCaseHearByIding(courtCase.CaseID);
+var hearing = repository.GetCaseHearingById(courtCase.CaseID);
 Console.WriteLine($"Hearing of case {courtCase.CaseID}: {hearing.JudgeName}, {hearing.HearingDate:d}, next {hearing.NextHearingDate:d}, {hearing.Notes}");
 Console.WriteLine("SearchCase court and party:");
 foreach (var c in repository.SearchCase(new List<KeyValuePair<string, string>> { new(Constants.COURT, court.CourtID.ToString()), new(Constants.PARTY, party.ContactID.ToString()) }))

@@ -73,13 +73,13 @@ namespace BraroRa.LDMS.Data
         /// <summary>
         /// Add case hearing
         /// </summary>
-        /// <param name="courtCase">Case Hearing instance with values.</param>
+        /// <param name="caseHearing">Case Hearing instance with values.</param>
         /// <returns></returns>
-        public int AddCaseHearing(CaseHearing courtCase)
+        public int AddCaseHearing(CaseHearing caseHearing)
         {
             using (var db = new LDMSEntities())
             {
-                db.Entry(courtCase).State = courtCase.CaseHearingID > 0 ? EntityState.Modified : EntityState.Added;
+                db.Entry(caseHearing).State = caseHearing.CaseHearingID > 0 ? EntityState.Modified : EntityState.Added;
                 return db.SaveChanges();
             }
         }
@@ -191,7 +191,7 @@ namespace BraroRa.LDMS.Data
         /// </summary>
         /// <param name="caseId">int value representing case id.</param>
         /// <returns></returns>
-        public CaseHearing GetCaseHearByIding(int caseId)
+        public CaseHearing GetCaseHearingById(int caseId)
         {
             using (var db = new LDMSEntities())
             {

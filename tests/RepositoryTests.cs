@@ -72,17 +72,17 @@ namespace BraroRa.LDMS.Data.Tests
         }
 
         [Fact]
-        public void AddCaseHearing_SavesTheHearing_AndGetCaseHearByIdingFindsItByCase()
+        public void AddCaseHearing_SavesTheHearing_AndGetCaseHearingByIdFindsItByCase()
         {
             var courtCase = new Case { CaseTitle = Unique("Case") };
             repository.AddCase(courtCase);
             var hearing = new CaseHearing { CaseID = courtCase.CaseID, JudgeName = "Justice Rao", HearingDate = new DateTime(2026, 3, 2), NextHearingDate = new DateTime(2026, 4, 6), Notes = "Adjourned" };
             Assert.Equal(1, repository.AddCaseHearing(hearing));
 
-            var saved = repository.GetCaseHearByIding(courtCase.CaseID);
+            var saved = repository.GetCaseHearingById(courtCase.CaseID);
             Assert.Equal(hearing.CaseHearingID, saved.CaseHearingID);
             Assert.Equal(new DateTime(2026, 4, 6), saved.NextHearingDate);
-            Assert.Null(repository.GetCaseHearByIding(-1));
+            Assert.Null(repository.GetCaseHearingById(-1));
         }
 
         [Fact]

@@ -253,8 +253,7 @@ namespace BraroRa.LDMS.Data
                 parameters.ForEach(p =>
                 {
 
-                    string lo = p.Key.ToLower();
-                    switch (lo)
+                    switch (p.Key.ToLower())
                     {
                         case "username":
                             query = query.Where(s => p.Value == s.UserName);
@@ -335,8 +334,7 @@ namespace BraroRa.LDMS.Data
                 IQueryable<Court> query = db.Courts.AsQueryable();
                 parameters.ForEach(p =>
                 {
-                    string lo = p.Key.ToLower();
-                    switch (lo)
+                    switch (p.Key.ToLower())
                     {
                         case "city":
                             query = query.Where(s => p.Value == s.City);
@@ -372,8 +370,7 @@ namespace BraroRa.LDMS.Data
                 IQueryable<ReferenceBook> query = db.ReferenceBooks.AsQueryable();
                 parameters.ForEach(p =>
                 {
-                    string lo = p.Key.ToLower();
-                    switch (lo)
+                    switch (p.Key.ToLower())
                     {
                         case "case":
                             query = query.Where(s => s.Notes.Contains(p.Value));
@@ -453,8 +450,7 @@ namespace BraroRa.LDMS.Data
                 int value = 0;
                 IQueryable<CaseHearing> query = db.CaseHearings.AsQueryable();
                 parameters.ForEach(p => {
-                    string lo = p.Key.ToLower();
-                    switch (lo)
+                    switch (p.Key.ToLower())
                     {
                         case "case":
                             value = Convert.ToInt32(p.Value);
